@@ -13,7 +13,10 @@ namespace AutoUpdate
         [STAThread]
         static void Main(string[] args) 
         {
-			Mutex mutex = new Mutex(false, Application.ProductName);
+			bool createdNew;
+			Mutex mutex = new Mutex(true, Application.ProductName, out createdNew);
+			if (!createdNew)
+				return;
 
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
@@ -33,7 +36,7 @@ namespace AutoUpdate
             {
                 startProcess();
             }			
-            
+            mutex.ReleaseMutex();
 		}
 
         public static void startProcess()

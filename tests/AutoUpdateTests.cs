@@ -11,6 +11,8 @@ namespace AutoUpdate.Tests
 {
     public class AutoUpdateTests
     {
+        private static int closedBoxes;
+
         private static string NewDir(string root, string name)
         {
             string dir = Path.Combine(root, name) + "/";
@@ -26,26 +28,30 @@ namespace AutoUpdate.Tests
         }
 
         /// <summary>
-        /// 安装目录、临时目录、配置目录和一个file://服务器目录（两个1.1版文件和列表）
+        /// 安装目录（localVersion版列表，null为没有列表）、临时目录、配置目录和一个file://服务器目录（两个1.1版文件和列表）
         /// </summary>
-        private static FrmUpdate OpenWindow(bool withLocalList, out string localDir, out string serverDir)
+        private static FrmUpdate OpenWindow(string localVersion, out string localDir, out string serverDir)
         {
             string root = NewDir(Path.GetTempPath(), "autoupdate-" + Guid.NewGuid().ToString("N"));
             localDir = NewDir(root, "app");
             serverDir = WriteList(NewDir(root, "server"), "1.1");
             File.WriteAllText(serverDir + "a.txt", "new a");
             File.WriteAllText(serverDir + "b.txt", "new b");
-            if (withLocalList)
-                WriteList(localDir, "1.0");
+            if (localVersion != null)
+                WriteList(localDir, localVersion);
             File.WriteAllText(localDir + "system.dat", StringDes.DesEncrypt(
                 "<root><sys_version>1.0</sys_version><update_url>file://" + serverDir + "</update_url></root>"));
 
+            closedBoxes = 0;
             using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 })
             {
                 closer.Tick += delegate
                 {
                     foreach (Form box in Application.OpenForms.Cast<Form>().ToArray())
+                    {
                         box.Close();
+                        closedBoxes++;
+                    }
                 };
                 closer.Start();
                 return new FrmUpdate(localDir, root + "tmp/", localDir);
@@ -61,7 +67,8 @@ namespace AutoUpdate.Tests
         public void UpdateInstallsServerFilesAndRecordsVersion()
         {
             string localDir, serverDir;
-            FrmUpdate frm = OpenWindow(true, out localDir, out serverDir);
+            FrmUpdate frm = OpenWindow("1.0", out localDir, out serverDir);
+            Assert.Equal(2, closedBoxes);
             Assert.Equal(new[] { "a.txt 1.1", "b.txt 1.1" },
                 Control<ListView>(frm, "lvUpdateList").Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[1].Text));
 
@@ -80,11 +87,13 @@ namespace AutoUpdate.Tests
             Assert.True(frm.IsDisposed);
         }
 
-        [Fact]
-        public void MissingLocalListOffersNothingToUpdate()
+        [Theory]
+        [InlineData(null)]
+        [InlineData("1.1")]
+        public void MissingOrCurrentLocalListOffersNothingToUpdate(string localVersion)
         {
             string localDir, serverDir;
-            FrmUpdate frm = OpenWindow(false, out localDir, out serverDir);
+            FrmUpdate frm = OpenWindow(localVersion, out localDir, out serverDir);
             Assert.Empty(Control<ListView>(frm, "lvUpdateList").Items);
             Assert.False(Control<Button>(frm, "btnUpdate").Enabled);
             frm.Dispose();
@@ -101,7 +110,7 @@ namespace AutoUpdate.Tests
         public void UpdateXmlAddsMissingUpdateUrl()
         {
             string localDir, serverDir;
-            FrmUpdate frm = OpenWindow(true, out localDir, out serverDir);
+            FrmUpdate frm = OpenWindow("1.0", out localDir, out serverDir);
             File.WriteAllText(localDir + "system.dat", StringDes.DesEncrypt("<root><sys_version>1.0</sys_version></root>"));
             SystemXmlRW systemXmlRW = new SystemXmlRW(frm);
             UpdateInfo info = systemXmlRW.loadXml();
