@@ -23,12 +23,9 @@ namespace AutoUpdate
         
             try
             {
-                string local_dir = null;
-                local_dir = args[0].ToLower().Trim();
-                string temp_dir = null;
-                temp_dir = args[1].ToLower().Trim();
-                string sys_dir = null;
-                sys_dir = args[2].ToLower().Trim();
+                string local_dir = args[0].ToLower().Trim();
+                string temp_dir = args[1].ToLower().Trim();
+                string sys_dir = args[2].ToLower().Trim();
                 Application.Run(new FrmUpdate(local_dir, temp_dir, sys_dir));
 
             }
