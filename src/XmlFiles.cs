@@ -31,8 +31,7 @@ namespace AutoUpdate
         /// </summary>
         public XmlNode FindNode(string xPath)
         {
-            XmlNode node = this.SelectSingleNode(xPath);
-            return node;
+            return this.SelectSingleNode(xPath);
         }
 
         /// <summary>
@@ -40,17 +39,14 @@ namespace AutoUpdate
         /// </summary>
         public string GetNodeValue(string xPath)
         {
-            XmlNode node = this.SelectSingleNode(xPath);
-             
-            return node.InnerText;
+            return this.SelectSingleNode(xPath).InnerText;
         }
         /// <summary>
         /// 查找节点的子节点列表
         /// </summary>
         public XmlNodeList GetNodeList(string xPath)
         {
-            XmlNodeList nodeList = this.SelectSingleNode(xPath).ChildNodes;
-            return nodeList;
+            return this.SelectSingleNode(xPath).ChildNodes;
         }
     }
 }
