@@ -77,14 +77,11 @@ namespace AutoUpdate
                 string fileName = fileNodes.Item(i).Attributes["Name"].Value.Trim();
                 string fileVer = fileNodes.Item(i).Attributes["Ver"].Value.Trim();
                 //读取当前文件列表的文件名和版本号
-                ArrayList locFileInfo = new ArrayList();
                 bool isNewest = false;
                 for (int ii = 0; ii < locFileNodes.Count; ii++)
                 {
                     string lfileName = locFileNodes.Item(ii).Attributes["Name"].Value.Trim();
                     string lfileVer = locFileNodes.Item(ii).Attributes["Ver"].Value.Trim();
-                    locFileInfo.Add(lfileName);
-                    locFileInfo.Add(lfileVer);
                     //本地已是同一版本的文件不需要升级
                     if (lfileName == fileName && lfileVer == fileVer)
                         isNewest = true;
